@@ -203,7 +203,8 @@ namespace AppClient
                 _maxValue = value;  
 
                 //模拟量滑条最大值
-                tBar.Maximum = Convert.ToInt32(_maxValue * 100);
+                // Fc的滑条按频率的对数（log10(Hz) x100000）工作，与ValueType的设定一致
+                tBar.Maximum = _valuetype == ValueType.Fc ? Convert.ToInt32(float.Parse(Math.Log10(_maxValue).ToString("0.00000")) * 100000) : Convert.ToInt32(_maxValue * 100);
 
                 switch (_valuetype)
                 {
@@ -271,7 +272,7 @@ namespace AppClient
                 _minValue = value;
 
                 //更改模拟量滑条最小值
-                tBar.Minimum = Convert.ToInt32(_minValue * 100);
+                tBar.Minimum = _valuetype == ValueType.Fc ? Convert.ToInt32(float.Parse(Math.Log10(_minValue).ToString("0.00000")) * 100000) : Convert.ToInt32(_minValue * 100);
 
                 switch (_valuetype)
                 {
