@@ -91,7 +91,14 @@ namespace AppClient.Tests
 
             TypeInto(Box("upText_Gain"), "99");
             Assert.Equal(15f, _eq.Gain);
+            TypeInto(Box("upText_Gain"), "loud");
             Assert.Equal("15.0", Box("upText_Gain").Text);
+
+            Ui.Call(Box("upText_Gain"), "OnKeyDown", new KeyEventArgs(Keys.Down));
+            Ui.Call(Box("upText_Gain"), "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
+            Assert.Equal(14.7f, _eq.Gain, 3);
+            Assert.Equal(1470, _bar.Value);
+            Assert.Equal(6, _changes);
         }
 
         [Fact]
