@@ -238,7 +238,14 @@ namespace WinCtls
         {
             int along = Math.Max(0, Math.Min(Travel, (Vertical ? p.Y - TrackerSize.Height / 2 : p.X - TrackerSize.Width / 2) - IndentHeight));
             if (Vertical) along = Travel - along;
-            int v = _minimum + (int)(((long)_maximum - _minimum) * along / Travel);
+            ScrollTo(_minimum + (int)(((long)_maximum - _minimum) * along / Travel));
+        }
+
+        /// <summary>
+        /// Moves the slider as the user does: raises Scroll when the value changes.
+        /// </summary>
+        private void ScrollTo(int v)
+        {
             if (v != _value)
             {
                 Value = v;
@@ -282,11 +289,7 @@ namespace WinCtls
         /// </summary>
         protected override void OnDoubleClick(EventArgs e)
         {
-            if (DoubleClickDefault && DefaultValue != _value)
-            {
-                Value = DefaultValue;
-                if (Scroll != null) Scroll(this, EventArgs.Empty);
-            }
+            if (DoubleClickDefault) ScrollTo(DefaultValue);
             base.OnDoubleClick(e);
         }
 
