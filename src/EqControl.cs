@@ -943,7 +943,7 @@ namespace AppClient
             // The text is centred across the width and placed at y -1, so it hugs the top edge
             // above the value boxes.
             RectangleF rf = new RectangleF((this.Width - sf.Width) / 2, -1, sf.Width, sf.Height);
-            g.DrawString(_indexText, _textFont, new SolidBrush(Color.DarkGray), rf);
+            g.DrawString(_indexText, _textFont, Brushes.DarkGray, rf);
         }
 
         /// <summary>
@@ -1011,6 +1011,10 @@ namespace AppClient
         private bool _activity = false;
         private string _indexText = "";
         private System.Drawing.Font _textFont = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        /// <summary>
+        /// 改变大小时创建的字体，下次改变大小时释放；TextFont 设入的字体不释放
+        /// </summary>
+        private System.Drawing.Font _scaledFont;
 
         /// <summary>
         /// 创建控件时的坐标宽度系数
@@ -1094,7 +1098,8 @@ namespace AppClient
             float scaleW = this.Width / X;
             float scaleH = this.Height / Y;
 
-            _textFont = new System.Drawing.Font("Verdana", txt * scaleW, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            if (_scaledFont != null) _scaledFont.Dispose();
+            _textFont = _scaledFont = new System.Drawing.Font("Verdana", txt * scaleW, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
 
             tBar.TrackLineHeight = Convert.ToInt32(theight * scaleW);
             tBar.TrackerSize = new Size(Convert.ToInt32(tsize.Width * scaleW), Convert.ToInt32(tsize.Width * scaleW * tsize.Height / tsize.Width));
