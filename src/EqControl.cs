@@ -221,7 +221,7 @@ namespace AppClient
                     case ValueType.Fc:
                         {
                             // Convert rounds the float limit to whole hertz.
-                            if ((float)_fc > _maxValue) _fc = Convert.ToUInt32(_maxValue);
+                            if (_fc > _maxValue) _fc = Convert.ToUInt32(_maxValue);
 
                             upText_Fc.MaxValue = _maxValue;
                             upText_Fc.Value = _fc;
@@ -285,7 +285,7 @@ namespace AppClient
                         }
                     case ValueType.Fc:
                         {
-                            if ((float)_fc < _minValue) _fc = Convert.ToUInt32(_minValue);
+                            if (_fc < _minValue) _fc = Convert.ToUInt32(_minValue);
                             upText_Fc.MinValue = _minValue;
                             upText_Fc.Value = _fc;
                             break;
@@ -334,7 +334,6 @@ namespace AppClient
                 // _gain is stored before the box is written. If the box raises ValueChanged here,
                 // the handler sees no difference and raises nothing.
                 _gain = value;                
-                string fmt = "0.".PadRight(upText_Gain.Places + 2, '0');  // 添加一个小数位显示
                 upText_Gain.Value = _gain;
                 if (_valuetype == ValueType.Gain)
                 {
@@ -402,7 +401,6 @@ namespace AppClient
             set
             {
                 _q = value;
-                string fmt="0.".PadRight(upText_Q.Places+2,'0');
                 //更改控件显示
                 upText_Q.Value = _q;
                 if (_valuetype == ValueType.Q)
@@ -666,7 +664,6 @@ namespace AppClient
             // Convert.ToUInt32 rounds to the nearest hertz. The comparison below is done after
             // that rounding, so a sub-hertz edit raises nothing.
             _fc = Convert.ToUInt32(upText_Fc.Value);
-            int a = Convert.ToInt32(_fc * 100);
             if (_valuetype == ValueType.Fc)
             {
                 // 调整滚动条
@@ -867,7 +864,7 @@ namespace AppClient
                         if (ff != _gain && ValueChanged != null)
                         {
                             //触发"控件值改变事件"
-                            ValueChanged(this, (EventArgs)e);
+                            ValueChanged(this, e);
                         }
                         break;
                     }
@@ -879,7 +876,7 @@ namespace AppClient
                         if (ff != _fc && ValueChanged != null)
                         {
                             //触发"控件值改变事件"
-                            ValueChanged(this, (EventArgs)e);
+                            ValueChanged(this, e);
                         }
                         break;
                     }
@@ -893,7 +890,7 @@ namespace AppClient
                         if (ff != _q && ValueChanged != null)
                         {
                             //触发"控件值改变事件"
-                            ValueChanged(this, (EventArgs)e);
+                            ValueChanged(this, e);
                         }
                         break;
                     }
@@ -952,7 +949,6 @@ namespace AppClient
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             bool flag = true;
-            float f = 0;
 
             // These are 0x100 key-down and 0x104 system key-down. Messages other than these return
             // true without reaching the base.
