@@ -1015,23 +1015,23 @@ namespace AppClient
         /// <summary>
         /// 创建控件时的坐标宽度系数
         /// </summary>
-        private float X = 32;
+        private float _baseWidth = 32;
         /// <summary>
         /// 创建控件时的坐标高度系数
         /// </summary>
-        private float Y = 162;
+        private float _baseHeight = 162;
         /// <summary>
         /// 创建控件时的TrackBar线的高度
         /// </summary>
-        private int theight = 5;
+        private int _baseTrackLineHeight = 5;
         /// <summary>
         /// 创建控件时的TrackBar滑块大小
         /// </summary>
-        private Size tsize = new Size(15, 16);
+        private Size _baseTrackerSize = new Size(15, 16);
         /// <summary>
         /// 创建控件时的字体大小
         /// </summary>
-        private float txt = 8.25F;
+        private float _baseFontSize = 8.25F;
 
         /// <summary>
         /// 控件类型
@@ -1091,14 +1091,14 @@ namespace AppClient
         {
             base.OnResize(e);
 
-            float scaleW = this.Width / X;
-            float scaleH = this.Height / Y;
+            float scaleW = this.Width / _baseWidth;
+            float scaleH = this.Height / _baseHeight;
 
             if (_scaledFont != null) _scaledFont.Dispose();
-            _textFont = _scaledFont = new System.Drawing.Font("Verdana", txt * scaleW, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            _textFont = _scaledFont = new System.Drawing.Font("Verdana", _baseFontSize * scaleW, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
 
-            tBar.TrackLineHeight = Convert.ToInt32(theight * scaleW);
-            tBar.TrackerSize = new Size(Convert.ToInt32(tsize.Width * scaleW), Convert.ToInt32(tsize.Width * scaleW * tsize.Height / tsize.Width));
+            tBar.TrackLineHeight = Convert.ToInt32(_baseTrackLineHeight * scaleW);
+            tBar.TrackerSize = new Size(Convert.ToInt32(_baseTrackerSize.Width * scaleW), Convert.ToInt32(_baseTrackerSize.Width * scaleW * _baseTrackerSize.Height / _baseTrackerSize.Width));
             // The slider and the button are re-centred horizontally at every size.
             tBar.Left =(this.Width - tBar.Width) / 2;
             btn_Bp.Left=(this.Width - btn_Bp.Width)/2;
