@@ -35,10 +35,10 @@ namespace AppClient
                     // The bytes fill PwChars from the start and the rest is zeroed. For example,
                     // "ab12" in eight slots gives four bytes and then four zeros. Bytes beyond
                     // PwChars.Length are not copied.
-                    byte[] Temp = System.Text.Encoding.Default.GetBytes(txt_Pw.Text);
+                    byte[] pwBytes = Encoding.Default.GetBytes(txt_Pw.Text);
                     for (int i = 0; i < CSysMess.Dm.DevPw.PwChars.Length; i++)
                     {
-                        if (i < Temp.Length) CSysMess.Dm.DevPw.PwChars[i] = Temp[i];
+                        if (i < pwBytes.Length) CSysMess.Dm.DevPw.PwChars[i] = pwBytes[i];
                         else CSysMess.Dm.DevPw.PwChars[i] = 0;
                     }
                     // PwSet runs after the loop, so it receives the DevPw that was just updated.
